@@ -29,9 +29,9 @@ namespace PELDERIX.PrintAgent
             try
             {
                 //copy config file which is required by launched app
-                if (!File.Exists(CurrentFolder + "\\BranoTecApp.exe.config"))
-                    File.Copy(CurrentFolder + "\\BranoTec.exe.config", CurrentFolder + "\\BranoTecApp.exe.config", true);
-                Process.Start(CurrentFolder + "\\BranoTecApp.exe");
+                if (!File.Exists(Settings.AppFolder + "\\BranoTecApp.exe.config"))
+                    File.Copy(Settings.AppFolder + "\\BranoTec.exe.config", Settings.AppFolder + "\\BranoTecApp.exe.config", true);
+                Process.Start(Path.Combine(Settings.AppFolder, "BranoTecApp.exe"));
             }
             catch (Exception ex)
             {
@@ -175,7 +175,7 @@ namespace PELDERIX.PrintAgent
 
         private static bool IsAlreadyRunning()
         {
-            return Process.GetProcessesByName("PrintAgentApp").Length > 0;
+            return Process.GetProcessesByName("BranoTecApp").Length > 0;
         }
 
         /// <summary>

@@ -20,6 +20,7 @@ namespace PRINETOR.Freight.Model
         EPL_INTERMEC = 2,
         ZPL_GK420D = 3,
         PNG = 4,
-        PDF = 5
+        PDF = 5,
+        PDF_TO_PNG = 6
     }
 }

@@ -3,8 +3,6 @@ using Microsoft.AspNet.SignalR.Client;
 using PRINETOR.Print.Core.Helpers;
 
 
-using Microsoft.AspNet.SignalR.Transports;
-
 namespace PRINETOR.Print.Core
 {
     #region Namespaces

@@ -222,7 +222,7 @@ namespace PRINETOR.Print.Core
         /// </summary>
         private static void OnStatusChanging(ConnectionState oldState, ConnectionState newState)
         {
-            if (StatusChanging != null) StatusChanging(oldState, newState);
+            if (StatusChanging != null) StatusChanging((ConnectionStateEnum)oldState, (ConnectionStateEnum)newState);
         }
 
         public static event PrintRequestHandler PrintRequestReceived;

@@ -14,7 +14,7 @@ namespace PRINETOR.Print.Core
     {
         private static readonly object _lock = new object();
         /// <summary>
-        /// Keeps fetching until the server returns no pending jobs. The lock is static, so all
+        /// Keeps fetching until the server returns no pending jobs, or cannot be asked. The lock is static, so all
         /// PrintManager instances print one batch at a time.
         /// </summary>
         public void PrintQueued()
@@ -78,6 +78,8 @@ namespace PRINETOR.Print.Core
                     catch (Exception ex)
                     {
                         Trace.Write(ex);
+                        // The server could not be asked: end this run rather than ask again at once.
+                        return;
                     }
                 }
             }
