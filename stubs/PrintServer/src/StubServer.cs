@@ -42,19 +42,19 @@ namespace PrintServerStub
     public class StubServer
     {
         private readonly HttpListener listener = new HttpListener();
-        private readonly string baseUrl;
         private readonly object stateLock = new object();
         private readonly ConcurrentDictionary<string, HubClient> clients = new ConcurrentDictionary<string, HubClient>();
         private int messageId;
 
+        public string BaseUrl { get; }
         public StubState State { get; }
         public StubReport Report { get; } = new StubReport();
 
         public StubServer(string baseUrl, string dataFile)
         {
-            this.baseUrl = baseUrl.EndsWith("/") ? baseUrl : baseUrl + "/";
+            BaseUrl = baseUrl.EndsWith("/") ? baseUrl : baseUrl + "/";
             State = JsonConvert.DeserializeObject<StubState>(File.ReadAllText(dataFile));
-            listener.Prefixes.Add(this.baseUrl);
+            listener.Prefixes.Add(BaseUrl);
         }
 
         public void Start()
@@ -115,13 +115,13 @@ namespace PrintServerStub
             switch (path)
             {
                 case "api/printserverconfig/ping":
-                    Reply(context, 200, JsonConvert.SerializeObject(baseUrl));
+                    Reply(context, 200, JsonConvert.SerializeObject(BaseUrl));
                     return;
                 case "printserverconfig/currentversion":
-                    Reply(context, 200, JsonConvert.SerializeObject(new UpdateInfo { Version = State.CurrentVersion, InstallerPath = baseUrl + "installer" }));
+                    Reply(context, 200, JsonConvert.SerializeObject(new UpdateInfo { Version = State.CurrentVersion, InstallerPath = BaseUrl + "installer" }));
                     return;
                 case "printserverconfig/printagentversions":
-                    Reply(context, 200, JsonConvert.SerializeObject(new PrintAgentVersion { Id = 1, NewVersion = State.CurrentVersion, InstallerPath = baseUrl + "installer" }));
+                    Reply(context, 200, JsonConvert.SerializeObject(new PrintAgentVersion { Id = 1, NewVersion = State.CurrentVersion, InstallerPath = BaseUrl + "installer" }));
                     return;
                 case "installer":
                     var bytes = File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, State.InstallerFile));

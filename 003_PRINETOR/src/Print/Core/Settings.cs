@@ -129,6 +129,7 @@ namespace PRINETOR.Print.Core
         {
             try
             {
+                _config = null;
                 if (File.Exists(FileHelper.ConfigFilePath))
                 {
                     // A missing, empty or "null" file leaves _config null, which is replaced by a
