@@ -64,9 +64,11 @@ namespace PrintAgent.Tests
             return server;
         }
 
+        public const string ConfigUId = "0c8f3e2a-1d4b-4f6e-9a7c-3b2d1e0f9a8b";
+
         public static void WriteConfig(string token, int siteId, string printTimeInterval = null)
         {
-            File.WriteAllText(FileHelper.ConfigFilePath, "{ \"AuthToken\": " + (token == null ? "null" : "\"" + token + "\"") +
+            File.WriteAllText(FileHelper.ConfigFilePath, "{ \"UId\": \"" + ConfigUId + "\", \"AuthToken\": " + (token == null ? "null" : "\"" + token + "\"") +
                 ", \"PrintTimeInterval\": \"" + printTimeInterval + "\"" +
                 ", \"Agent\": { \"Id\": 7, \"UId\": \"5b0c6b52-9a37-4a52-9d8e-2f1f6f0c7a11\", \"SiteId\": " + siteId + ", \"AgentName\": \"Old name\" } }");
         }
