@@ -39,7 +39,6 @@ namespace PrintAgent.Tests
             // The test host has no entry assembly, which Settings.Version reads: running this
             // assembly's empty Main makes it the entry assembly.
             if (Assembly.GetEntryAssembly() == null) AppDomain.CurrentDomain.ExecuteAssembly(typeof(TestEnvironment).Assembly.Location);
-            Trace.AutoFlush = true; Trace.Listeners.Add(new TextWriterTraceListener(Path.Combine(DataHome, "trace.txt")));
         }
 
         public static void Main()
