@@ -162,7 +162,7 @@ namespace PRINETOR.Print.PrintAgent
                 notifyIcon = new NotifyIcon(components)
                                  {
                                      ContextMenuStrip = new ContextMenuStrip(),
-                                     Icon = new Icon(Settings.AppFolder + IconFileName),
+                                     Icon = new Icon(System.IO.Path.Combine(Settings.AppFolder, IconFileName)),
                                      Text = DefaultTooltip,
                                      Visible = true
                                  };

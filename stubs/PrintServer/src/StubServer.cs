@@ -3,7 +3,8 @@
 // otherwise) and for enough of the ASP.NET SignalR 2 HTTP protocol (negotiate, long polling connect
 // and poll, start, send, abort) for the SignalR .NET client to reach hub PrintHub. Its state is
 // seeded from data.json. Its own calls: POST stub/queue?printerId=N queues a job and sends print to
-// the connected agents; GET stub/report lists the activations, check-ins and completed jobs seen.
+// the connected agents; POST stub/broadcast?message=M sends them broadcast; GET stub/report lists
+// the activations, check-ins and completed jobs seen.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -181,6 +182,12 @@ namespace PrintServerStub
             if (path == "queue")
             {
                 Reply(context, 200, QueueJob(int.Parse(context.Request.QueryString["printerId"])).ToString());
+                return;
+            }
+            if (path == "broadcast")
+            {
+                SendToClients("broadcast", context.Request.QueryString["message"]);
+                Reply(context, 200, "");
                 return;
             }
             lock (stateLock) Reply(context, 200, JsonConvert.SerializeObject(Report, Formatting.Indented));

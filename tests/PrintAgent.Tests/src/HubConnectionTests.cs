@@ -64,6 +64,14 @@ namespace PrintAgent.Tests
         }
 
         [Fact]
+        public void ABroadcastReachesTheEventLog()
+        {
+            Assert.True(TestEnvironment.WaitFor(() => PrintConnection.CurrentConnectionState == "Connected"));
+            new System.Net.WebClient().UploadString(agent.Server.BaseUrl + "stub/broadcast?message=Hello%20agents", "");
+            Assert.True(TestEnvironment.WaitFor(() => { lock (agent.Events) return agent.Events.Contains("Broadcast - >Hello agents"); }));
+        }
+
+        [Fact]
         public void QueuedRawAndPngJobsReachThePrinterAndArePostedCompleted()
         {
             var raw = agent.Server.QueueJob(11);

@@ -75,7 +75,7 @@ namespace PrintAgent.Tests
         }
 
         [Fact]
-        public void UnlinkDeletesTheConfigOnlyWhenTheServerAgrees()
+        public async Task UnlinkDeletesTheConfigOnlyWhenTheServerAgrees()
         {
             TestEnvironment.WriteConfig("stub-token", 3);
             Settings.Init();
@@ -87,7 +87,7 @@ namespace PrintAgent.Tests
             TestEnvironment.WriteConfig("stub-token", 3);
             var answered = Task.Run(() => TestEnvironment.AnswerDialog("Error", "Return"));
             Settings.Unlink();
-            Assert.True(answered.Result);
+            Assert.True(await answered);
             Assert.True(File.Exists(FileHelper.ConfigFilePath));
         }
 
