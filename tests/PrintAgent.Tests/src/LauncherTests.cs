@@ -43,8 +43,7 @@ namespace PrintAgent.Tests
         {
             server.State.CurrentVersion = "2.0.1.0";
             var launcher = StartLauncher();
-            Assert.True(TestEnvironment.AnswerDialog("Update available", "Return"));
-            Assert.True(launcher.WaitForExit(30000));
+            Assert.True(TestEnvironment.AnswerDialog("Update available", "Return", () => launcher.HasExited));
 
             var installer = Path.Combine(dataFolder, "PrintAgent_2.0.1.0.exe");
             Assert.Equal(File.ReadAllBytes(Path.Combine(TestEnvironment.Folder, "Installer.exe")), File.ReadAllBytes(installer));
@@ -60,8 +59,7 @@ namespace PrintAgent.Tests
         {
             server.State.CurrentVersion = "2.0.1.0";
             var launcher = StartLauncher();
-            Assert.True(TestEnvironment.AnswerDialog("Update available", "Escape"));
-            Assert.True(launcher.WaitForExit(30000));
+            Assert.True(TestEnvironment.AnswerDialog("Update available", "Escape", () => launcher.HasExited));
 
             Assert.False(File.Exists(Path.Combine(dataFolder, "PrintAgent_2.0.1.0.exe")));
             Assert.True(File.Exists(Path.Combine(folder, "BranoTecApp.exe.config")));

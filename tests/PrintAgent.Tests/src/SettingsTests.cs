@@ -75,7 +75,7 @@ namespace PrintAgent.Tests
         }
 
         [Fact]
-        public async Task UnlinkDeletesTheConfigOnlyWhenTheServerAgrees()
+        public void UnlinkDeletesTheConfigOnlyWhenTheServerAgrees()
         {
             TestEnvironment.WriteConfig("stub-token", 3);
             Settings.Init();
@@ -85,9 +85,8 @@ namespace PrintAgent.Tests
 
             // The server now answers with its error text, which is shown, and the file stays.
             TestEnvironment.WriteConfig("stub-token", 3);
-            var answered = Task.Run(() => TestEnvironment.AnswerDialog("Error", "Return"));
-            Settings.Unlink();
-            Assert.True(await answered);
+            var unlink = Task.Run(() => Settings.Unlink());
+            Assert.True(TestEnvironment.AnswerDialog("Error", "Return", () => unlink.IsCompleted));
             Assert.True(File.Exists(FileHelper.ConfigFilePath));
         }
 
@@ -113,6 +112,21 @@ namespace PrintAgent.Tests
             Settings.ProxyUsername = "jo";
             Assert.Equal(new Uri("http://proxy.local:3128"), Settings.WebProxy.Address);
             Assert.Equal("jo", ((System.Net.NetworkCredential)Settings.WebProxy.Credentials).UserName);
+        }
+    }
+}
+
+namespace PrintAgent.Tests
+{
+    public class PrintManagerTests
+    {
+        [Fact]
+        public void PrintingEndsWhenTheServerCannotBeAsked()
+        {
+            TestEnvironment.WriteConfig("stub-token", 3);
+            PRINETOR.Print.Core.Proxy.ApiPath.BasePath = $"http://127.0.0.1:{TestEnvironment.FreePort()}/";
+            Settings.Init();
+            Assert.True(Task.Run(() => new PrintManager().PrintQueued()).Wait(15000));
         }
     }
 }

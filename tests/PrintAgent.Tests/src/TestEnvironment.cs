@@ -72,22 +72,21 @@ namespace PrintAgent.Tests
                 ", \"Agent\": { \"Id\": 7, \"UId\": \"5b0c6b52-9a37-4a52-9d8e-2f1f6f0c7a11\", \"SiteId\": " + siteId + ", \"AgentName\": \"Old name\" } }");
         }
 
-        /// <summary>Presses a key in the first window with this title that shows within 20 s.</summary>
-        public static bool AnswerDialog(string title, string key)
+        /// <summary>
+        /// Presses a key in the window with this title, once it has had time to show its buttons,
+        /// until the dialog is answered; false when it was not within 30 s.
+        /// </summary>
+        public static bool AnswerDialog(string title, string key, Func<bool> answered)
         {
-            for (var i = 0; i < 100; i++)
+            var seen = false;
+            for (var i = 0; i < 60 && !answered(); i++)
             {
-                var search = Run("xdotool", $"search --name \"^{title}$\"");
-                if (search.Length > 0)
-                {
-                    var window = search.Split('\n')[0].Trim();
-                    Thread.Sleep(500);
-                    Run("xdotool", $"windowfocus --sync {window} key {key}");
-                    return true;
-                }
-                Thread.Sleep(200);
+                var window = Run("xdotool", $"search --name \"^{title}$\"").Split('\n')[0].Trim();
+                if (seen && window.Length > 0) Run("xdotool", $"windowfocus --sync {window} key {key}");
+                seen = window.Length > 0;
+                Thread.Sleep(500);
             }
-            return false;
+            return answered();
         }
 
         public static string Run(string file, string arguments)
