@@ -101,6 +101,8 @@ namespace PrintAgent.Tests
         {
             Assert.True(TestEnvironment.WaitFor(() => PrintConnection.CurrentConnectionState == "Connected"));
             lock (agent.StatusChanges) agent.StatusChanges.Clear();
+            var changed = new List<string>();
+            agent.Host.MainViewModel.PropertyChanged += (sender, e) => { lock (changed) changed.Add(e.PropertyName); };
 
             PrintConnection.Disconnect();
 
@@ -110,6 +112,7 @@ namespace PrintAgent.Tests
             Assert.Equal("Connected", PrintConnection.CurrentConnectionState);
             Assert.Equal("Connected", agent.Host.MainViewModel.ConnectionState);
             Assert.False(agent.Host.MainViewModel.Site.ReconnectVisible);
+            lock (changed) Assert.Contains("ConnectionState", changed);
         }
     }
 }

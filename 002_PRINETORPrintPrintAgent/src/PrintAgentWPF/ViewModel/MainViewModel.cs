@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 
 namespace PRINETOR.Print.PrintAgentWPF.ViewModel
 {
@@ -6,18 +7,56 @@ namespace PRINETOR.Print.PrintAgentWPF.ViewModel
     /// State of the main window: the hub connection's state and the site panel, and the restart
     /// and shutdown requests it raises. It holds no WPF type, so HostManager loads without WPF.
     /// </summary>
-    public class MainViewModel
+    public class MainViewModel : INotifyPropertyChanged
     {
-        public string ConnectionState { get; set; }
+        private string connectionState;
+
+        public string ConnectionState
+        {
+            get { return connectionState; }
+            set
+            {
+                connectionState = value;
+                OnPropertyChanged(PropertyChanged, this, "ConnectionState");
+            }
+        }
 
         public SiteViewModel Site { get; set; } = new SiteViewModel();
 
         public event EventHandler OnRestartRequested;
         public event EventHandler OnShutdownRequested;
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public void RequestRestart()
+        {
+            if (OnRestartRequested != null) OnRestartRequested(this, EventArgs.Empty);
+        }
+
+        public void RequestShutdown()
+        {
+            if (OnShutdownRequested != null) OnShutdownRequested(this, EventArgs.Empty);
+        }
+
+        internal static void OnPropertyChanged(PropertyChangedEventHandler handler, object sender, string name)
+        {
+            if (handler != null) handler(sender, new PropertyChangedEventArgs(name));
+        }
     }
 
-    public class SiteViewModel
+    public class SiteViewModel : INotifyPropertyChanged
     {
-        public bool ReconnectVisible { get; set; }
+        private bool reconnectVisible;
+
+        public bool ReconnectVisible
+        {
+            get { return reconnectVisible; }
+            set
+            {
+                reconnectVisible = value;
+                MainViewModel.OnPropertyChanged(PropertyChanged, this, "ReconnectVisible");
+            }
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
     }
 }
