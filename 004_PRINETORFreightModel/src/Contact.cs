@@ -406,14 +406,18 @@ namespace PRINETOR.Freight.Model
 
                     if (!string.IsNullOrEmpty(this.Address.StreetAddress))
                     { sb.Append(this.Address.StreetAddress.Trim().ToUpper() + ", "); }
-                    // For NZ, when suburb differs from city, the suburb ends its own line, and it
-                    // also appears again at the start of the next line.
+                    // For NZ, when suburb differs from city, the suburb ends its own line and the
+                    // next line starts with the city; otherwise the suburb leads the city's line.
                     if (this.Address.Suburb != this.Address.City && this.Address.CountryCode == "NZ")
                     {
                         sb.Append(this.Address.Suburb.Trim().ToUpper() + "\n");
                     }
+                    else
+                    {
+                        sb.Append(this.Address.Suburb + ", ");
+                    }
 
-                    sb.Append(this.Address.Suburb + ", " + (this.Address.City ?? "").Trim().ToUpper() + " " + (this.Address.PostCode ?? "").Trim().ToUpper());
+                    sb.Append((this.Address.City ?? "").Trim().ToUpper() + " " + (this.Address.PostCode ?? "").Trim().ToUpper());
                     if (this.Address.CountryCode != "NZ")
                     {
                         sb.Append(", " + this.Address.CountryName.Trim().ToUpper());

@@ -27,7 +27,7 @@ namespace PrintAgent.Tests
             var contact = Contact("Grey Lynn", "Auckland", "1021", "NZ", "New Zealand");
             Assert.Equal(Lines("HARBOUR SUPPLIES", "ATTN: JO BLOGGS (021 555)", "12 QUEEN ST", "GREY LYNN", "AUCKLAND, 1021"), contact.Label_DeliveryAddress);
             Assert.Equal(Lines("HARBOUR SUPPLIES", "ATTN: JO BLOGGS (021 555)", "12 QUEEN ST", "GREY LYNN", "AUCKLAND 1021"), contact.Label_DeliveryAddress_WithPostCode);
-            Assert.Equal("HARBOUR SUPPLIES\n12 QUEEN ST, GREY LYNN\nGrey Lynn, AUCKLAND 1021, NZ", contact.ReturnAddressFormat);
+            Assert.Equal("HARBOUR SUPPLIES\n12 QUEEN ST, GREY LYNN\nAUCKLAND 1021, NZ", contact.ReturnAddressFormat);
             Assert.Equal(Lines("HARBOUR SUPPLIES", "12 QUEEN ST", "GREY LYNN", "AUCKLAND 1021"), contact.FullAddress);
 
             // With a building the block has four lines, so suburb, city and postcode share one.
