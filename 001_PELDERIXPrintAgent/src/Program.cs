@@ -192,6 +192,8 @@ namespace PELDERIX.PrintAgent
             {
                 Trace.WriteLine("Failed installing new version of Print Agent");
                 Trace.WriteLine(ex.Message);
+                // No update is running, so the caller goes on to start the agent.
+                throw;
             }
         }
     }
