@@ -64,12 +64,11 @@ namespace PRINETOR.Print.PrintAgent
         {
             try
             {
-                // Handlers are attached after the first Reconnect, so state changes raised during
-                // that first call are not seen here; if Reconnect throws, no handlers are attached
-                // at all.
-                PrintConnection.Reconnect(false);
+                // Handlers are attached before the first Reconnect, so its state changes and print
+                // request are seen here, and the timer's later reconnects reach them even if it throws.
                 PrintConnection.StatusChanging += _printConnection_StatusChanging;
                 PrintConnection.PrintRequestReceived += _printConnection_PrintRequestReceived;
+                PrintConnection.Reconnect(false);
             }
             catch (Exception e)
             {

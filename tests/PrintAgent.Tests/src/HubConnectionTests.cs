@@ -24,6 +24,7 @@ namespace PrintAgent.Tests
             public readonly string PrintedFolder = Path.Combine(TestEnvironment.DataHome, "printed");
             public readonly List<bool> StatusChanges = new List<bool>();
             public readonly List<string> Events = new List<string>();
+            public readonly string StateAtStart;
             internal readonly HostManager Host;
             private readonly Process printer;
 
@@ -36,6 +37,7 @@ namespace PrintAgent.Tests
                 Host = new HostManager(null) { MainViewModel = new MainViewModel() };
                 Host.StatusChanging += online => { lock (StatusChanges) StatusChanges.Add(online); };
                 Host.StartSignalR();
+                StateAtStart = Host.MainViewModel.ConnectionState;
             }
 
             // The server and the agent's connection stay up: the agent's reconnect timer cannot
@@ -58,6 +60,8 @@ namespace PrintAgent.Tests
         {
             Assert.True(TestEnvironment.WaitFor(() => agent.Server.Report.CheckIns.Count > 0));
             Assert.Equal("Connected", PrintConnection.CurrentConnectionState);
+            // The first connection's state reached the view model.
+            Assert.Equal("Connected", agent.StateAtStart);
             var activation = agent.Server.Report.Activations.First();
             Assert.Equal(new object[] { 7L, TestEnvironment.ConfigUId, "Dispatch bench", "Dispatch bench" }, activation.Select(a => a.ToObject<object>()).ToArray());
             Assert.Equal(7, (int)agent.Server.Report.CheckIns.First()[0]);
@@ -113,6 +117,45 @@ namespace PrintAgent.Tests
             Assert.Equal("Connected", agent.Host.MainViewModel.ConnectionState);
             Assert.False(agent.Host.MainViewModel.Site.ReconnectVisible);
             lock (changed) Assert.Contains("ConnectionState", changed);
+        }
+
+        [Fact]
+        public void AConnectionRebuiltWhileReconnectingIsStoppedSoPrintRequestsComeOnce()
+        {
+            var url = $"http://127.0.0.1:{TestEnvironment.FreePort()}/";
+            var first = new StubServer(url, Path.Combine(TestEnvironment.Folder, "data.json"));
+            StubServer second = null;
+            first.Start();
+            ApiPath.BasePath = url;
+            try
+            {
+                Settings.Init();
+                PrintConnection.Reconnect(true);
+                Assert.Equal("Connected", PrintConnection.CurrentConnectionState);
+
+                // The connection goes on reconnecting while the timer finds no host to rebuild it on.
+                first.Stop();
+                Assert.True(TestEnvironment.WaitFor(() => PrintConnection.CurrentConnectionState == "Disconnected"));
+                second = new StubServer(url, Path.Combine(TestEnvironment.Folder, "data.json"));
+                second.Start();
+                Assert.True(TestEnvironment.WaitFor(() => PrintConnection.CurrentConnectionState == "Connected"));
+                // Time for the old connection to come back too, were it still running.
+                System.Threading.Thread.Sleep(5000);
+
+                int before;
+                lock (agent.Events) before = agent.Events.Count;
+                var job = second.QueueJob(11);
+                Assert.True(TestEnvironment.WaitFor(() => second.Report.Completed.Contains(job)));
+                System.Threading.Thread.Sleep(2000);
+                lock (agent.Events) Assert.Single(agent.Events.Skip(before), e => e == $"Print() invoked -job {job}");
+            }
+            finally
+            {
+                second?.Stop();
+                ApiPath.BasePath = agent.Server.BaseUrl;
+                Settings.Init();
+                PrintConnection.Reconnect(true);
+            }
         }
     }
 }

@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 using PRINETOR.Print.Core;
+using PRINETOR.Freight.Model;
+using PRINETOR.Freight.Model.Printing;
 using PRINETOR.Print.Core.Helpers;
 using PRINETOR.Print.Model;
 using PrintServerStub;
@@ -63,10 +66,10 @@ namespace PrintAgent.Tests
         {
             TestEnvironment.WriteConfig("stub-token", 3);
             Settings.Init();
-            Settings.CurrentSiteName = "Returns desk";
+            Settings.CurrentSiteName = "Returns desk Ōtāhuhu";
             Settings.Printers.RemoveAt(1);
             Settings.SaveChanges_Site();
-            Assert.Equal("Returns desk", server.State.Agent.AgentName);
+            Assert.Equal("Returns desk Ōtāhuhu", server.State.Agent.AgentName);
             Assert.Single(server.State.Agent.Printers);
 
             server.State.Agent.Printers.Add(new PRINETOR.Freight.Model.Printing.PrintAgentPrinter { Id = 13, PrinterPath = "Other" });
@@ -118,8 +121,29 @@ namespace PrintAgent.Tests
 
 namespace PrintAgent.Tests
 {
-    public class PrintManagerTests
+    public class PrintManagerTests : IDisposable
     {
+        private readonly StubServer server = TestEnvironment.StartServer();
+
+        public void Dispose() => server.Stop();
+
+        [Fact]
+        public void JobsThatFailAreNotPostedCompletedAndPrintingEnds()
+        {
+            // The server hands a job out again for as long as it is not completed.
+            server.State.MaxAccessCount = int.MaxValue;
+            // No program here prints a PDF by the shell's printto verb.
+            server.State.Agent.Printers.Add(new PrintAgentPrinter { Id = 13, PrinterPath = "StubLabel", LabelTypeId = (int)LabelTypeEnum.PDF });
+            server.State.Parts[(int)LabelTypeEnum.PDF] = new List<PrintItem> { new PrintItem { BinaryDocument = new byte[] { 37, 80, 68, 70 } } };
+            TestEnvironment.WriteConfig("stub-token", 3);
+            Settings.Init();
+            server.QueueJob(13);
+            server.QueueJob(99);
+
+            Assert.True(Task.Run(() => new PrintManager().PrintQueued()).Wait(15000));
+            Assert.Empty(server.Report.Completed);
+        }
+
         [Fact]
         public void PrintingEndsWhenTheServerCannotBeAsked()
         {

@@ -9,6 +9,7 @@ namespace PRINETOR.Print.Core
     {
         private static HubConnection hubConnection;
         private static IHubProxy printHubProxy;
+        private static readonly object reconnectLock = new object();
 
         /// <summary>
         /// Builds a new connection on every call. Reconnect clears both fields first. If no host is
@@ -161,28 +162,33 @@ namespace PRINETOR.Print.Core
         /// </summary>
         public static bool Reconnect(bool forceReconnect = false)
         {
-            if (forceReconnect)
+            // One call at a time: the timer, a check-in that failed and the window all reconnect.
+            lock (reconnectLock)
             {
-                hubConnection?.Stop();
-                hubConnection = null;
+                if (forceReconnect)
+                {
+                    hubConnection?.Stop();
+                    hubConnection = null;
+                }
+                // A live connection is reused unless forceReconnect is set. Any other state is stopped
+                // and rebuilt from scratch.
+                if (hubConnection == null || hubConnection.State != ConnectionState.Connected)
+                {
+                    hubConnection?.Stop();
+                    hubConnection = null;
+                    printHubProxy = null;
+                    Connect();
+                }
+                if (hubConnection == null) return false;
+                if (hubConnection.State == Microsoft.AspNet.SignalR.Client.ConnectionState.Connected)
+                {
+                    CheckIn();
+                }
+                // Raised on every call, even when not connected, so queued jobs are attempted after
+                // each reconnect attempt.
+                OnPrintRequestReceived();
+                return ConnectionState.Connected != hubConnection.State;
             }
-            // A live connection is reused unless forceReconnect is set. Any other state is rebuilt
-            // from scratch.
-            if (hubConnection == null || hubConnection.State != ConnectionState.Connected)
-            {
-                hubConnection = null;
-                printHubProxy = null;
-                Connect();
-            }
-            if (hubConnection == null) return false;
-            if (hubConnection.State == Microsoft.AspNet.SignalR.Client.ConnectionState.Connected)
-            {
-                CheckIn();
-            }
-            // Raised on every call, even when not connected, so queued jobs are attempted after
-            // each reconnect attempt.
-            OnPrintRequestReceived();
-            return ConnectionState.Connected != hubConnection.State;
         }
 
         private static void CheckIn()

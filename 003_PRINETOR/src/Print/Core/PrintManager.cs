@@ -14,7 +14,8 @@ namespace PRINETOR.Print.Core
     {
         private static readonly object _lock = new object();
         /// <summary>
-        /// Keeps fetching until the server returns no pending jobs, or cannot be asked. The lock is static, so all
+        /// Keeps fetching until the server returns no pending jobs, none of a batch printed, or it cannot be
+        /// asked. The lock is static, so all
         /// PrintManager instances print one batch at a time.
         /// </summary>
         public void PrintQueued()
@@ -30,6 +31,7 @@ namespace PRINETOR.Print.Core
                         if (queues == null || queues.Count == 0) return;
                         PngPrinterHelper pngprinter = null;
                         var count = 0;
+                        var printed = 0;
                         foreach (var item in queues)
                         {
                             if (count > queues.Count + 1) break;
@@ -65,6 +67,7 @@ namespace PRINETOR.Print.Core
                                 // Marked completed only after every part was sent without an
                                 // exception.
                                 Settings.Proxy.Post_PrintCompleted(item.Id);
+                                printed++;
                                 Settings.WriteEvent($"Printed {item.ConsignmentId} - Parts:{items.Count}");
                             }
                             catch (Exception ex)
@@ -74,6 +77,8 @@ namespace PRINETOR.Print.Core
                             }
                             count++;
                         }
+                        // Jobs that failed come back at once: leave them for the next print request.
+                        if (printed == 0) return;
                     }
                     catch (Exception ex)
                     {
@@ -96,12 +101,14 @@ namespace PRINETOR.Print.Core
                 var file = Settings.TempFolder + "\\" + Guid.NewGuid().ToString() + ".pdf";
                 File.WriteAllBytes(file, binary);
                 var info = new FileInfo(file);
-                SendToPrinter(info, printer);
-                try { info.Delete(); } catch { }
+                try { SendToPrinter(info, printer); }
+                finally { try { info.Delete(); } catch { } }
             }
             catch (Exception ex)
             {
                 Trace.Write(ex);
+                // The job is not posted completed when nothing was printed.
+                throw;
             }
         }
 
@@ -116,15 +123,17 @@ namespace PRINETOR.Print.Core
             info.CreateNoWindow = true;
             info.WindowStyle = ProcessWindowStyle.Hidden;
 
-            var p = new Process();
-            p.StartInfo = info;
-            p.Start();
+            using (var p = new Process())
+            {
+                p.StartInfo = info;
+                p.Start();
 
-            // Uses the shell "printto" verb of whatever handles .pdf. It waits until idle plus 2
-            // seconds, then closes the window, or kills the process if closing fails.
-            p.WaitForInputIdle();
-            System.Threading.Thread.Sleep(2000);
-            if (false == p.CloseMainWindow()) p.Kill();
+                // Uses the shell "printto" verb of whatever handles .pdf. It waits until idle plus 2
+                // seconds, then closes the window, or kills the process if closing fails.
+                p.WaitForInputIdle();
+                System.Threading.Thread.Sleep(2000);
+                if (false == p.CloseMainWindow()) p.Kill();
+            }
         }
     }
 }

@@ -132,9 +132,10 @@ namespace PRINETOR.Print.Core
                 _config = null;
                 if (File.Exists(FileHelper.ConfigFilePath))
                 {
-                    // A missing, empty or "null" file leaves _config null, which is replaced by a
-                    // default AppConfig below.
-                    _config = JsonConvert.DeserializeObject<AppConfig>(File.ReadAllText(FileHelper.ConfigFilePath));
+                    // A missing, empty, "null" or unreadable file leaves _config null, which is
+                    // replaced by a default AppConfig below.
+                    try { _config = JsonConvert.DeserializeObject<AppConfig>(File.ReadAllText(FileHelper.ConfigFilePath)); }
+                    catch (JsonException ex) { System.Diagnostics.Trace.Write(ex); }
                 }
                 if (_config == null)
                 {
@@ -336,8 +337,8 @@ namespace PRINETOR.Print.Core
         public static void RefreshPrinters()
         {
             var agent = Proxy.Get_AgentConfig();
-            // Replaces the whole agent, printers included, with the server's copy.
-            _config.Agent = agent;
+            // Replaces the whole agent, printers included, with the server's copy, when it sends one.
+            if (agent != null) _config.Agent = agent;
         }
 
         public static string TempFolder

@@ -64,20 +64,22 @@ namespace PRINETOR.Print.Core.Helpers
 
             SetProxy(wr);
 
-            var response = (HttpWebResponse)wr.GetResponse();
-            Console.WriteLine(response.StatusDescription);
-            result.StatusCode = (int)response.StatusCode;
-            result.StatusDescription = response.StatusDescription.ToString();
+            using (var response = (HttpWebResponse)wr.GetResponse())
+            {
+                Console.WriteLine(response.StatusDescription);
+                result.StatusCode = (int)response.StatusCode;
+                result.StatusDescription = response.StatusDescription.ToString();
 
-            Stream dataStream = response.GetResponseStream();
-            var sreader = new StreamReader(dataStream);
-            var s = sreader.ReadToEnd();
+                Stream dataStream = response.GetResponseStream();
+                var sreader = new StreamReader(dataStream);
+                var s = sreader.ReadToEnd();
 
-            sreader.Close();
-            dataStream.Close();
-            response.Close();
+                sreader.Close();
+                dataStream.Close();
+                response.Close();
 
-            result.Result = s;
+                result.Result = s;
+            }
             return result;
         }
 
@@ -113,27 +115,29 @@ namespace PRINETOR.Print.Core.Helpers
 
             SetProxy(wr);
             json = json ?? "";
-            wr.ContentLength = json.Length;
-            var requestWriter = new StreamWriter(wr.GetRequestStream(), Encoding.ASCII);
+            wr.ContentLength = Encoding.UTF8.GetByteCount(json);
+            var requestWriter = new StreamWriter(wr.GetRequestStream(), new UTF8Encoding(false));
             requestWriter.Write(json);
             requestWriter.Close();
 
-            var response = (HttpWebResponse)wr.GetResponse();
-            Console.WriteLine(response.StatusDescription);
+            using (var response = (HttpWebResponse)wr.GetResponse())
+            {
+                Console.WriteLine(response.StatusDescription);
 
-            result.StatusCode = (int)response.StatusCode;
-            result.StatusDescription = response.StatusDescription.ToString();
+                result.StatusCode = (int)response.StatusCode;
+                result.StatusDescription = response.StatusDescription.ToString();
 
-            Stream dataStream = response.GetResponseStream();
-            var sreader = new StreamReader(dataStream);
-            var s = sreader.ReadToEnd();
-            Console.WriteLine(s);
+                Stream dataStream = response.GetResponseStream();
+                var sreader = new StreamReader(dataStream);
+                var s = sreader.ReadToEnd();
+                Console.WriteLine(s);
 
-            sreader.Close();
-            dataStream.Close();
-            response.Close();
+                sreader.Close();
+                dataStream.Close();
+                response.Close();
 
-            result.Result = s;
+                result.Result = s;
+            }
             return result;
         }
 
