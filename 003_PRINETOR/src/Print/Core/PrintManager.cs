@@ -14,9 +14,8 @@ namespace PRINETOR.Print.Core
     {
         private static readonly object _lock = new object();
         /// <summary>
-        /// Keeps fetching until the server returns no pending jobs, none of a batch printed, or it cannot be
-        /// asked. The lock is static, so all
-        /// PrintManager instances print one batch at a time.
+        /// Keeps fetching until the server returns no pending jobs, none of a batch printed, or it
+        /// cannot be asked. The lock is static, so all PrintManager instances print one batch at a time.
         /// </summary>
         public void PrintQueued()
         {
