@@ -84,13 +84,13 @@ namespace PELDERIX.PrintAgent
                             byte[] by = Settings.Proxy.DownloadFile(updateInfo.InstallerPath);                            
 
                             //put in temp folder with version number
-                            string msi = Settings.TempFolder + "\\PrintAgent_" + updateInfo.Version.ToString() + ".exe";
-                            if (File.Exists(msi))
-                                File.Delete(msi);
-                            File.WriteAllBytes(msi, by);
+                            string exeFile = Settings.TempFolder + "\\PrintAgent_" + updateInfo.Version.ToString() + ".exe";
+                            if (File.Exists(exeFile))
+                                File.Delete(exeFile);
+                            File.WriteAllBytes(exeFile, by);
 
                             //run installer
-                            InstallNewVersion(msi);
+                            InstallNewVersion(exeFile);
 
                             return true;
                         }
@@ -181,12 +181,12 @@ namespace PELDERIX.PrintAgent
         /// <summary>
         /// Launch the installer
         /// </summary>
-        private static void InstallNewVersion(string msi)
+        private static void InstallNewVersion(string exeFile)
         {
             try
             {
                 Trace.WriteLine("Starting update process");
-                Process.Start(new ProcessStartInfo(msi, "/verysilent /tasks:\"desktopicon\""));
+                Process.Start(new ProcessStartInfo(exeFile, "/verysilent /tasks:\"desktopicon\""));
             }
             catch (Exception ex)
             {

@@ -119,9 +119,9 @@ namespace PRINETOR.Print.PrintAgent
             {
                 // NotifyIcon only opens its menu on right click; the non-public ShowContextMenu
                 // method is called so a left click opens it too.
-                var mi = typeof(NotifyIcon).GetMethod("ShowContextMenu",
+                var showContextMenu = typeof(NotifyIcon).GetMethod("ShowContextMenu",
                           System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-                mi.Invoke(notifyIcon, null);
+                showContextMenu.Invoke(notifyIcon, null);
             }
         }
 
@@ -171,15 +171,15 @@ namespace PRINETOR.Print.PrintAgent
             notifyIcon.DoubleClick += notifyIcon_DoubleClick;
 
             // Create the "Open" menu item for single click on system tray
-            var item1 = new ToolStripMenuItem("Open");
+            var openItem = new ToolStripMenuItem("Open");
             // "Open" shares the double-click handler so both paths go through ShowMainForm.
-            item1.Click += notifyIcon_DoubleClick;
-            notifyIcon.ContextMenuStrip.Items.Add(item1);
+            openItem.Click += notifyIcon_DoubleClick;
+            notifyIcon.ContextMenuStrip.Items.Add(openItem);
 
             // Create the "Exit" menu item for single click on system tray
-            var item2 = new ToolStripMenuItem("Exit");
-            item2.Click += new EventHandler(exit_Click);
-            notifyIcon.ContextMenuStrip.Items.Add(item2);
+            var exitItem = new ToolStripMenuItem("Exit");
+            exitItem.Click += new EventHandler(exit_Click);
+            notifyIcon.ContextMenuStrip.Items.Add(exitItem);
         }
 
         void exit_Click(object sender, EventArgs e)

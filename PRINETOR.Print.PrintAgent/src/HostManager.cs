@@ -30,19 +30,19 @@ namespace PRINETOR.Print.PrintAgent
         {
             // System.Timers.Timer fires on thread-pool threads, so the timer keeps running after
             // this background work item returns.
-            var timer2 = new System.Timers.Timer();
-            timer2.Elapsed += OnCheckConnectionTimerEvent;
+            var timer = new System.Timers.Timer();
+            timer.Elapsed += OnCheckConnectionTimerEvent;
 
             if (String.IsNullOrWhiteSpace(Settings.PrintTimeInterval) || Settings.PrintTimeInterval == "0")
             {
-                timer2.Interval = 30000; //default timespan of 30sec for checking connection
+                timer.Interval = 30000; //default timespan of 30sec for checking connection
             }
             else
             {
-                timer2.Interval = 1000*Convert.ToDouble(Settings.PrintTimeInterval);
+                timer.Interval = 1000*Convert.ToDouble(Settings.PrintTimeInterval);
             }
             
-            timer2.Enabled = true;
+            timer.Enabled = true;
         }
 
         private void OnCheckConnectionTimerEvent(object source, ElapsedEventArgs e)

@@ -23,7 +23,7 @@ namespace PRINETOR.Print.Core
         /// The queue only grows. Every WriteEvent hands subscribers a full copy of all messages so
         /// far.
         /// </summary>
-        private static ConcurrentQueue<EventMessage> cq = new ConcurrentQueue<EventMessage>();
+        private static ConcurrentQueue<EventMessage> eventMessages = new ConcurrentQueue<EventMessage>();
         private static string tmpfolder;
         public static Guid UId => _config.UId;
 
@@ -149,8 +149,8 @@ namespace PRINETOR.Print.Core
                 {
                     try
                     {
-                        var obj = Core.Settings.Proxy.Get_AgentConfig();
-                        if (obj != null) _config.Agent = obj;
+                        var agent = Core.Settings.Proxy.Get_AgentConfig();
+                        if (agent != null) _config.Agent = agent;
                     }
                     catch (WebException webex)
                     {
@@ -305,10 +305,10 @@ namespace PRINETOR.Print.Core
 
         public static void WriteEvent(string message)
         {
-            cq.Enqueue(new EventMessage { EventDT = DateTime.Now, Message = message });
+            eventMessages.Enqueue(new EventMessage { EventDT = DateTime.Now, Message = message });
             // Subscribers run on the thread that logged the message, which may be a SignalR
             // callback thread.
-            EventLogsChanging(cq.ToList());
+            EventLogsChanging(eventMessages.ToList());
         }
 
         public static event EventLogsHandler EventLogsChanged;
