@@ -18,7 +18,7 @@ namespace PRINETOR.Freight.Common
             return Encrypt(toEncrypt, true, securityKeyPrefix + keyappend);
         }
 
-        public static string Encrypt(string toEncrypt, bool useHashing, string securityKey = "ABCDEFGFEDCBA")
+        public static string Encrypt(string toEncrypt, bool useHashing, string securityKey = securityKeyPrefix)
         {
             byte[] keyArray;
             byte[] toEncryptArray = Encoding.UTF8.GetBytes(toEncrypt);
@@ -56,7 +56,7 @@ namespace PRINETOR.Freight.Common
             return Decrypt(cipherString, true, securityKeyPrefix + keyappend);
         }
 
-        public static string Decrypt(string cipherString, bool useHashing, string securityKey = "ABCDEFGFEDCBA")
+        public static string Decrypt(string cipherString, bool useHashing, string securityKey = securityKeyPrefix)
         {
             byte[] keyArray;
             byte[] toEncryptArray = Convert.FromBase64String(cipherString);
