@@ -84,7 +84,7 @@ namespace PELDERIX.PrintAgent
                             byte[] by = Settings.Proxy.DownloadFile(updateInfo.InstallerPath);                            
 
                             //put in temp folder with version number
-                            string exeFile = Settings.TempFolder + "\\PrintAgent_" + updateInfo.Version.ToString() + ".exe";
+                            string exeFile = Settings.TempFolder + "\\PrintAgent_" + updateInfo.Version + ".exe";
                             if (File.Exists(exeFile))
                                 File.Delete(exeFile);
                             File.WriteAllBytes(exeFile, by);
@@ -148,7 +148,7 @@ namespace PELDERIX.PrintAgent
                             byte[] by = Settings.Proxy.DownloadFile(updateInfo.InstallerPath);
 
                             //put in temp folder with version number
-                            string exeFile = Settings.TempFolder + "\\PrintAgent_" + updateInfo.NewVersion.ToString() + ".exe";
+                            string exeFile = Settings.TempFolder + "\\PrintAgent_" + updateInfo.NewVersion + ".exe";
                             if (File.Exists(exeFile))
                                 File.Delete(exeFile);
                             File.WriteAllBytes(exeFile, by);

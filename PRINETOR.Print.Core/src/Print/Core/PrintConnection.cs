@@ -24,8 +24,7 @@ namespace PRINETOR.Print.Core
                 var host = Settings.Proxy.FindAvailableHost();
                 if (string.IsNullOrEmpty(host))
                     return;
-                var url = host;
-                hubConnection = new HubConnection(url);
+                hubConnection = new HubConnection(host);
                 if (Settings.WebProxy != null) hubConnection.Proxy = Settings.WebProxy;
                 printHubProxy = hubConnection?.CreateHubProxy("PrintHub");
                 hubConnection.Received += (data) =>
@@ -52,8 +51,8 @@ namespace PRINETOR.Print.Core
                 {
                     try
                     {
-                        Console.WriteLine($"{change.OldState.ToString()} => {change.NewState.ToString()}");
-                        LogEvent($"{change.OldState.ToString()} => {change.NewState.ToString()}");
+                        Console.WriteLine($"{change.OldState} => {change.NewState}");
+                        LogEvent($"{change.OldState} => {change.NewState}");
                         // Handlers receive both states so a subscriber can react to specific
                         // transitions.
                         OnStatusChanging(change.OldState, change.NewState);
@@ -97,7 +96,7 @@ namespace PRINETOR.Print.Core
                 // Registers this agent with the hub using the agent id, UId, agent name and site
                 // name. IsCompleted is also true for faulted or cancelled tasks, so "Activation
                 // completed" is logged whatever the outcome.
-                printHubProxy?.Invoke("activate", new object[] { Core.Settings.Agent.Id, Core.Settings.UId, Core.Settings.Agent.AgentName, Settings.CurrentSiteName }).ContinueWith(task =>
+                printHubProxy?.Invoke("activate", new object[] { Settings.Agent.Id, Settings.UId, Settings.Agent.AgentName, Settings.CurrentSiteName }).ContinueWith(task =>
                 {
                     if (task.IsCompleted)
                     {
@@ -180,7 +179,7 @@ namespace PRINETOR.Print.Core
                     Connect();
                 }
                 if (hubConnection == null) return false;
-                if (hubConnection.State == Microsoft.AspNet.SignalR.Client.ConnectionState.Connected)
+                if (hubConnection.State == ConnectionState.Connected)
                 {
                     CheckIn();
                 }
@@ -198,7 +197,7 @@ namespace PRINETOR.Print.Core
             {
                 if (printHubProxy != null)
                 {
-                    printHubProxy.Invoke("checkin", new object[] { Core.Settings.Agent.Id }).ContinueWith(task =>
+                    printHubProxy.Invoke("checkin", new object[] { Settings.Agent.Id }).ContinueWith(task =>
                     {
                         if (task.IsCompleted)
                         {

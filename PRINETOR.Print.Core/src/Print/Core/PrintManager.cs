@@ -39,7 +39,7 @@ namespace PRINETOR.Print.Core
                                 // Single throws when the job's printer is not in this agent's
                                 // list, or is listed twice. The job is then logged as an error and
                                 // not posted as completed.
-                                var printer = Core.Settings.Printers.Single(p => p.Id == item.PrinterId);
+                                var printer = Settings.Printers.Single(p => p.Id == item.PrinterId);
                                 var items = Settings.Proxy.Get_JobDetails(item.Id, printer.LabelTypeId);
                                 foreach (var part in items)
                                 {
@@ -130,7 +130,7 @@ namespace PRINETOR.Print.Core
                 // Uses the shell "printto" verb of whatever handles .pdf. It waits until idle plus 2
                 // seconds, then closes the window, or kills the process if closing fails.
                 p.WaitForInputIdle();
-                System.Threading.Thread.Sleep(2000);
+                Thread.Sleep(2000);
                 if (false == p.CloseMainWindow()) p.Kill();
             }
         }

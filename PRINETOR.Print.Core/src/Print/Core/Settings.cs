@@ -149,7 +149,7 @@ namespace PRINETOR.Print.Core
                 {
                     try
                     {
-                        var agent = Core.Settings.Proxy.Get_AgentConfig();
+                        var agent = Proxy.Get_AgentConfig();
                         if (agent != null) _config.Agent = agent;
                     }
                     catch (WebException webex)
@@ -403,8 +403,7 @@ namespace PRINETOR.Print.Core
                     if (HasProxy && !string.IsNullOrEmpty(ProxyServer))
                     {
                         var addr = ProxyServer + (!string.IsNullOrEmpty(ProxyPort) ? ":" + ProxyPort : "");
-                        var webProxy = new WebProxy() { Address = new Uri(addr), Credentials = new NetworkCredential(ProxyUsername, ProxyPassword, ProxyDomain) };
-                        return webProxy;
+                        return new WebProxy() { Address = new Uri(addr), Credentials = new NetworkCredential(ProxyUsername, ProxyPassword, ProxyDomain) };
                     }
                 }
                 catch (Exception ex)

@@ -68,7 +68,7 @@ namespace PRINETOR.Print.Core.Helpers
             {
                 Console.WriteLine(response.StatusDescription);
                 result.StatusCode = (int)response.StatusCode;
-                result.StatusDescription = response.StatusDescription.ToString();
+                result.StatusDescription = response.StatusDescription;
 
                 Stream dataStream = response.GetResponseStream();
                 var sreader = new StreamReader(dataStream);
@@ -125,7 +125,7 @@ namespace PRINETOR.Print.Core.Helpers
                 Console.WriteLine(response.StatusDescription);
 
                 result.StatusCode = (int)response.StatusCode;
-                result.StatusDescription = response.StatusDescription.ToString();
+                result.StatusDescription = response.StatusDescription;
 
                 Stream dataStream = response.GetResponseStream();
                 var sreader = new StreamReader(dataStream);
@@ -151,7 +151,7 @@ namespace PRINETOR.Print.Core.Helpers
             Console.WriteLine(response.StatusDescription);
 
             result.StatusCode = (int)response.StatusCode;
-            result.StatusDescription = response.StatusDescription.ToString();
+            result.StatusDescription = response.StatusDescription;
 
             byte[] buffer;
             using (var dataStream = response.GetResponseStream())
